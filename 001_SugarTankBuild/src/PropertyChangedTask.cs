@@ -43,10 +43,10 @@ namespace SugarTank.Build
                   // find CustomAttributes called Propertychanged
                   foreach (var attribute in property.CustomAttributes)
                   {
-                      // Matches on a substring of the attribute type's full name, so any attribute
-                      // whose namespace or name contains "PropertyChanged" qualifies, and a
-                      // property carrying two such attributes is rewritten twice.
-                      if (attribute.Constructor.DeclaringType.FullName.Contains("PropertyChanged"))
+                      // Matches on a substring of the attribute type's own name, not its namespace;
+                      // a property without a setter is left alone, and one carrying two such
+                      // attributes is rewritten once.
+                      if (property.SetMethod != null && attribute.Constructor.DeclaringType.Name.Contains("PropertyChanged"))
                       {
                           // build our new opcodes
                           var setIL = property.SetMethod.Body.GetILProcessor();
@@ -79,6 +79,7 @@ namespace SugarTank.Build
                           setIL.InsertAfter(ldArg0, ldstr);
                           setIL.InsertAfter(ldstr, opCallVirt);
                           setIL.InsertAfter(opCallVirt, setIL.Create(OpCodes.Nop));
+                          break;
                       }
                   }
 
