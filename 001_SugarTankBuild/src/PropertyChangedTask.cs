@@ -54,19 +54,19 @@ namespace SugarTank.Build
                           Mono.Cecil.Cil.Instruction ldArg0 = setIL.Create(OpCodes.Ldarg_0);
 
                           //Get the RaisePropertyChanged method
-                          System.Reflection.MethodInfo RaisePropertyChanged = typeof(ViewModelBase).GetMethod("RaisePropertyChanged", System.Reflection.BindingFlags.Instance |
+                          System.Reflection.MethodInfo raisePropertyChangedMethod = typeof(ViewModelBase).GetMethod("RaisePropertyChanged", System.Reflection.BindingFlags.Instance |
                                                               System.Reflection.BindingFlags.Public |
                                                               System.Reflection.BindingFlags.NonPublic, null, new Type[] { typeof(string) }, null);
 
                           //get reference of method
-                          Mono.Cecil.MethodReference SetPropertyMethod = module.Import(RaisePropertyChanged);
+                          Mono.Cecil.MethodReference raisePropertyChangedReference = module.Import(raisePropertyChangedMethod);
 
                           // The name is fixed at build time from the property itself, so a
                           // property "Total" always raises "Total".
                           Mono.Cecil.Cil.Instruction ldstr = setIL.Create(OpCodes.Ldstr, property.Name);
 
                           //OpCodes.Callvirt = call a virtual method (a class member like dosomething())
-                          Mono.Cecil.Cil.Instruction opCallVirt = setIL.Create(OpCodes.Callvirt, SetPropertyMethod);
+                          Mono.Cecil.Cil.Instruction opCallVirt = setIL.Create(OpCodes.Callvirt, raisePropertyChangedReference);
 
                           //inject a nop at the start of the "set method"
                           setIL.InsertBefore(property.SetMethod.Body.Instructions.First(), setIL.Create(OpCodes.Nop));
