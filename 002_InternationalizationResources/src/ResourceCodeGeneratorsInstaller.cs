@@ -23,7 +23,7 @@ namespace Internationalization.Resources
 		/// length and order, or a generator gets the wrong description or the lookup runs out of
 		/// range.
 		/// </summary>
-		private static string[] resourceCodeGeneratorDescriptions = new string[] { ("Resource Code Generator"), ("Public Resource Code Generator"), ("Resource Provider Code Generator"), ("Public Resource Provider Code Generator"), ("Global Resource Provider Proxy Generator") };
+		private static string[] resourceCodeGeneratorDescriptions = new string[] { "Resource Code Generator", "Public Resource Code Generator", "Resource Provider Code Generator", "Public Resource Provider Code Generator", "Global Resource Provider Proxy Generator" };
 		private System.ComponentModel.IContainer components = null;
 
 		public ResourceCodeGeneratorsInstaller()
